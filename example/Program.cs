@@ -1,4 +1,4 @@
-// The host: loads the mod, prints its menu, sets options given as Key=true|false, plays a few scenes.
+// The host: loads the mod, prints its menu, sets options (Key=true|false), plays scenes.
 using System;
 using System.Linq;
 using System.Reflection;

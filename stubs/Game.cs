@@ -1,4 +1,4 @@
-// Stand-in for the game: the members that the mod, example and tests use, plainly.
+// Stand-in for the game: only the members used, plainly.
 using System;
 using System.Collections.Generic;
 using Menu.Remix.MixedUI;

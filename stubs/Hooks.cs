@@ -55,8 +55,11 @@ namespace IL
         {
             add
             {
+                // Harmony keeps every transpiler added.
                 updateAnimation += value;
-                new Harmony("IL.Player").Patch(AccessTools.Method(typeof(global::Player), nameof(UpdateAnimation)),
+                var harmony = new Harmony("IL.Player");
+                harmony.UnpatchAll(harmony.Id);
+                harmony.Patch(AccessTools.Method(typeof(global::Player), nameof(UpdateAnimation)),
                     transpiler: new HarmonyMethod(typeof(Player), nameof(Transpiler)));
             }
             remove => updateAnimation -= value;

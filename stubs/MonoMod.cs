@@ -1,4 +1,4 @@
-// Stand-in for MonoMod's IL cursor: a manipulator edits the instructions that a Harmony transpiler hands in.
+// Stand-in for MonoMod's IL cursor, editing the instructions a Harmony transpiler hands in.
 using System;
 using System.Collections.Generic;
 using System.Linq;
