@@ -28,8 +28,6 @@ foreach (var arg in args)
 
 Player Play(Player player, int frames)
 {
-    player.SlugCatClass ??= "White";
-    player.room = new Room { game = new RainWorldGame { StoryCharacter = "White" } };
     player.input[0].pckp = true;
     for (var frame = 0; frame < frames; frame++)
         player.Update(false);

@@ -89,8 +89,8 @@ public class Player : Creature
     public float wiggle;
     public SpearOnBack spearOnBack;
     public SlugOnBack slugOnBack = new();
-    public string SlugCatClass;
-    public Room room;
+    public string SlugCatClass = "White";
+    public Room room = new() { game = new() { StoryCharacter = "White" } };
 
     public struct InputPackage
     {

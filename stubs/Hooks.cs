@@ -55,11 +55,8 @@ namespace IL
         {
             add
             {
-                // Harmony keeps every transpiler added.
                 updateAnimation += value;
-                var harmony = new Harmony("IL.Player");
-                harmony.UnpatchAll(harmony.Id);
-                harmony.Patch(AccessTools.Method(typeof(global::Player), nameof(UpdateAnimation)),
+                new Harmony("IL.Player").Patch(AccessTools.Method(typeof(global::Player), nameof(UpdateAnimation)),
                     transpiler: new HarmonyMethod(typeof(Player), nameof(Transpiler)));
             }
             remove => updateAnimation -= value;

@@ -8,7 +8,6 @@ namespace MonoMod.Cil;
 
 public enum MoveType
 {
-    Before,
     After
 }
 

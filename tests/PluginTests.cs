@@ -5,8 +5,6 @@ using Menu.Remix.MixedUI;
 using SlugBase.Features;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class PluginTests
 {
     private static readonly System.IO.StringWriter Log = new();
@@ -22,8 +20,7 @@ public class PluginTests
 
     private static Player Play(Player player, int frames, string campaign = "White")
     {
-        player.SlugCatClass ??= "White";
-        player.room = new Room { game = new RainWorldGame { StoryCharacter = campaign } };
+        player.room.game.StoryCharacter = campaign;
         player.input[0].pckp = true;
         for (var frame = 0; frame < frames; frame++)
             player.Update(false);
