@@ -101,6 +101,8 @@ internal partial class Plugin : BaseUnityPlugin
     {
         // This runs before orig so that eatMeat and the grabbed player's meatPoints are zeroed
         // before the frame's eating logic reads them.
+        CreatureTemplate heldTemplate = null;
+        var heldMeatPoints = 0;
         if (Options.DontEatDeadSlugs.Value)
         {
             //when inpt.pckp, never eat dead players.
@@ -116,12 +118,16 @@ internal partial class Plugin : BaseUnityPlugin
                 {
                     Log("grabbed is Player, prevent eating");
                     self.eatMeat = 0;
-                    (self.grasps[gidx].grabbed as Player).Template.meatPoints = 0;
+                    heldTemplate = (self.grasps[gidx].grabbed as Player).Template;
+                    heldMeatPoints = heldTemplate.meatPoints;
+                    heldTemplate.meatPoints = 0;
                 }
             }
         }
         
         orig(self, eu);
+        if (heldTemplate != null)
+            heldTemplate.meatPoints = heldMeatPoints;
         
         // Runs after orig so it overrides the spear and back-slug progress the frame just
         // computed.

@@ -59,7 +59,7 @@ public class PluginTests
         var dead = new Player { dead = true, Template = { meatPoints = 4 } };
         var player = Play(new Player { grasps = { [handWithMmf] = new() { grabbed = dead } } }, 30);
         ModManager.MMF = false;
-        Assert.Equal(quarters, player.quarterFood);
+        Assert.Equal((quarters, 4), (player.quarterFood, dead.Template.meatPoints));
     }
 
     [Theory]
