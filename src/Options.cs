@@ -32,7 +32,6 @@ namespace GameTweaks_melraria
             var topMargin = 50f;
             var labelX = 20f;
             var checkBoxX = 200f;
-            var width = 600f;
             // Rows are laid out downward from this top: each row sits at top - topMargin - offset,
             // so the first row is at 600 - 50 - 50 = 500.
             var top = 600f;
@@ -47,11 +46,11 @@ namespace GameTweaks_melraria
             // Label and checkbox of a row share one y and one description so hovering either shows
             // the same text.
             Tabs[0].AddItems(
-                (UIelement)new OpLabel(labelX, top - topMargin - offset, translator.Translate("Spearmaster SlugOnBack fix"))
+                new OpLabel(labelX, top - topMargin - offset, translator.Translate("Spearmaster SlugOnBack fix"))
                 {
                     description = translator.Translate(description)
                 },
-                (UIelement)new OpCheckBox(RetrieveSlugFix, new Vector2(checkBoxX, top - topMargin - offset))
+                new OpCheckBox(RetrieveSlugFix, new Vector2(checkBoxX, top - topMargin - offset))
                 {
                     description = translator.Translate(description)
                 });
@@ -60,33 +59,33 @@ namespace GameTweaks_melraria
             description = "Disable the body wiggling when getting up on horizental beams";
             offset += 50f;
             Tabs[0].AddItems(
-                (UIelement)new OpLabel(labelX, top - topMargin - offset, translator.Translate("Straight up on beams"))
+                new OpLabel(labelX, top - topMargin - offset, translator.Translate("Straight up on beams"))
                 {
                     description = translator.Translate(description)
                 },
-                (UIelement)new OpCheckBox(StraightUpOnBeams, new Vector2(checkBoxX, top - topMargin - offset))
+                new OpCheckBox(StraightUpOnBeams, new Vector2(checkBoxX, top - topMargin - offset))
                 {
                     description = translator.Translate(description)
                 });
             description = "Slugbase characters will not eat dead players if enabled";
             offset += 50f;
             Tabs[0].AddItems(
-                (UIelement)new OpLabel(labelX, top - topMargin - offset, translator.Translate("Don't eat dead slugs"))
+                new OpLabel(labelX, top - topMargin - offset, translator.Translate("Don't eat dead slugs"))
                 {
                     description = translator.Translate(description)
                 },
-                (UIelement)new OpCheckBox(DontEatDeadSlugs, new Vector2(checkBoxX, top - topMargin - offset))
+                new OpCheckBox(DontEatDeadSlugs, new Vector2(checkBoxX, top - topMargin - offset))
                 {
                     description = translator.Translate(description)
                 });
             description = "Fix slugbase character's diet multiplier for corpses in other campaigns";
             offset += 50f;
             Tabs[0].AddItems(
-                (UIelement)new OpLabel(labelX, top - topMargin - offset, translator.Translate("Slugbase diet fix"))
+                new OpLabel(labelX, top - topMargin - offset, translator.Translate("Slugbase diet fix"))
                 {
                     description = translator.Translate(description)
                 },
-                (UIelement)new OpCheckBox(FixQuarterFood, new Vector2(checkBoxX, top - topMargin - offset))
+                new OpCheckBox(FixQuarterFood, new Vector2(checkBoxX, top - topMargin - offset))
                 {
                     description = translator.Translate(description)
                 });
