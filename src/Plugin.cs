@@ -1,8 +1,6 @@
 using System;
 using BepInEx;
 using BepInEx.Logging;
-using MoreSlugcats;
-using UnityEngine;
 
 
 namespace GameTweaks_melraria;

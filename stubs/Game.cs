@@ -165,11 +165,3 @@ namespace JollyCoop
         public static void Log(string message) => Console.WriteLine(message);
     }
 }
-
-namespace MoreSlugcats
-{
-    // A type makes the namespace visible to Plugin.cs.
-    internal class Namespace
-    {
-    }
-}
