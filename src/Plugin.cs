@@ -29,7 +29,7 @@ internal partial class Plugin : BaseUnityPlugin
         On.RainWorld.OnModsInit += RainWorld_OnModsInit;
         On.Player.AddQuarterFood += Player_AddQuarterFood;
         On.Player.Update += Player_Update;
-        IL.Player.UpdateAnimation += IL_Player_Updateanimation;
+        IL.Player.UpdateAnimation += IL_Player_UpdateAnimation;
     }
 
     /// <summary>
@@ -131,15 +131,14 @@ internal partial class Plugin : BaseUnityPlugin
         // computed.
         if (Options.RetrieveSlugFix.Value)
         {
-            var playerGraphics = (self.graphicsModule as PlayerGraphics);
-            var playerTailSpec = playerGraphics?.tailSpecks;
+            var tailSpecks = (self.graphicsModule as PlayerGraphics)?.tailSpecks;
             // While a spear is being drawn from the back, the tail-speck spear progress is reset
             // to zero.
-            if (playerTailSpec != null && self.spearOnBack!= null && self.spearOnBack.HasASpear && self.spearOnBack.counter > 0)
+            if (tailSpecks != null && self.spearOnBack!= null && self.spearOnBack.HasASpear && self.spearOnBack.counter > 0)
             {
-                playerTailSpec.setSpearProgress(0f);
+                tailSpecks.setSpearProgress(0f);
             }
-            else if (playerTailSpec != null && playerTailSpec.spearProg > 0f && self.slugOnBack.HasASlug)
+            else if (tailSpecks != null && tailSpecks.spearProg > 0f && self.slugOnBack.HasASlug)
             {
                 self.slugOnBack.counter = 0;
             }
@@ -150,7 +149,7 @@ internal partial class Plugin : BaseUnityPlugin
     /// Player.UpdateAnimation IL patch. Forces the straight-up stance on horizontal beams when enabled.
     /// </summary>
     /// <param name="il">The IL code context.</param>
-    private static void IL_Player_Updateanimation(MonoMod.Cil.ILContext il)
+    private static void IL_Player_UpdateAnimation(MonoMod.Cil.ILContext il)
     {
         var c = new MonoMod.Cil.ILCursor(il);
 
